@@ -10,7 +10,7 @@ public static class BannerAdHandler {
 	
 	public static void RepositionBannerAd (AdmobAd.AdLayout adLayout, int top, int left)
 	{
-		GetInstance ().RepositionBannerAd(adLayout, left, top);
+		GetInstance ().RepositionBannerAd(adLayout, top, left);
 	}
 	
 	public static void HideBannerAd ()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using UnityStandardAssets.Utility;
 using UnityStandardAssets.CrossPlatformInput;
 
 /// <summary>

@@ -1,0 +1,8 @@
+namespace WelbeVel.Pool.Api
+{
+  public interface IPool
+  {
+    IPoolableItem Pop();
+    void Push(IPoolableItem item);
+  }
+}
