@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityStandardAssets.CrossPlatformInput;
@@ -64,5 +65,18 @@ public class ScriptTests : SceneTest
         item.Ready();
         Assert.True(ready == 2 && !inPool);
         Assert.NotSame(item, pool.Pop());
+    }
+
+    [Fact]
+    public void TheStartPlaysTheStepsAndPrintsTheScene()
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        int hooked = Program.Main(new[] { "crane", "HookDown=1", "120", "HookDown=0", "VehicleAction", "1" });
+        int unknown = Program.Main(new[] { "tractor" });
+        Console.SetOut(console);
+        Assert.Equal((0, 1), (hooked, unknown));
+        Assert.Contains("hooked True", output.ToString());
     }
 }

@@ -59,7 +59,7 @@ public class VehicleTests : SceneTest
     {
         VehicleScene scene = new VehicleScene("dumptruck");
         DumpTruckController truck = (DumpTruckController)scene.Vehicle;
-        GameObject modifier = truck.GetComponentInChildren<TerrainModifier>().gameObject;
+        GameObject modifier = scene.Modifier;
         int starts = 0, ends = 0;
         truck.DumpingStart.AddListener(() => starts++);
         truck.DumpingEnd.AddListener(() => ends++);

@@ -1,6 +1,75 @@
 using System;
+using System.Globalization;
+using System.Linq;
 using UnityEngine;
+using UnityStandardAssets.CrossPlatformInput;
 using static VehicleInputs;
+
+/// <summary>
+/// The start: does the host's part for one vehicle's scene, playing the steps given on the command
+/// line and printing the scene after each run of frames.
+/// </summary>
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        VehicleScene scene;
+        try
+        {
+            scene = new VehicleScene(args.FirstOrDefault());
+        }
+        catch (ArgumentException e)
+        {
+            Console.WriteLine(e.Message + "\nusage: <crane|dumptruck|excavator|forklift|loader> [NAME=VALUE | NAME | FRAMES] ...");
+            return 1;
+        }
+        foreach (string step in args.Skip(1))
+        {
+            int frames;
+            string[] axis = step.Split('=');
+            if (int.TryParse(step, out frames))
+            {
+                Host.Frame(frames);
+                Print(scene);
+            }
+            else if (axis.Length == 2)
+            {
+                CrossPlatformInputManager.SetAxis(axis[0], float.Parse(axis[1], CultureInfo.InvariantCulture));
+            }
+            else
+            {
+                CrossPlatformInputManager.SetButtonDown(step);
+                Host.Frame();
+                CrossPlatformInputManager.SetButtonUp(step);
+            }
+        }
+        return 0;
+    }
+
+    private static void Print(VehicleScene scene)
+    {
+        Console.WriteLine("frame " + Time.frameCount + ": slots " + string.Join(" ", Enumerable.Range(0, 4).Select(i => scene.Slot(i).ToString("F2", CultureInfo.InvariantCulture))));
+        CraneController crane = scene.Vehicle as CraneController;
+        if (crane != null)
+        {
+            string action = VehicleAction.ToString();
+            Console.WriteLine("  hook " + scene.Hook.transform.position + " hooked " + scene.Hook.Hooked + "; pickup " + scene.Pickup.transform.position
+                + "; " + action + " \"" + CrossPlatformInputManager.GetName(action) + "\" active " + CrossPlatformInputManager.IsActive(action));
+            Console.WriteLine("  hook cross " + Icon(crane.HookCrossIcon) + "; aim cross " + Icon(crane.AimCrossIcon) + "; sounds playing:"
+                + string.Concat(typeof(CraneController).GetFields().Where(f => f.FieldType == typeof(CraneController.AudioSettings) && ((CraneController.AudioSettings)f.GetValue(crane)).AudioSource.isPlaying).Select(f => " " + f.Name)));
+        }
+        DumpTruckController truck = scene.Vehicle as DumpTruckController;
+        if (truck != null)
+        {
+            Console.WriteLine("  terrain modifier on " + scene.Modifier.activeSelf + "; SandFX on " + truck.SandFX.activeSelf + "; sand mesh scale " + truck.SandMesh.localScale);
+        }
+    }
+
+    private static string Icon(SpriteRenderer icon)
+    {
+        return icon.gameObject.activeSelf ? icon.transform.position + (icon.color.Equals(Color.green) ? " green" : " red") : "hidden";
+    }
+}
 
 /// <summary>
 /// A vehicle's scene as a Unity scene would hold it: each object is set up while inactive, then
@@ -15,6 +84,7 @@ public class VehicleScene
     public readonly CranePickupObject Pickup;
     public readonly CraneHook Hook;
     public readonly HeyzapHandler Ads;
+    public GameObject Modifier;
 
     public VehicleScene(string vehicle)
     {
@@ -72,7 +142,8 @@ public class VehicleScene
                     truck.SandMesh = Child("SandMesh", truck.gameObject, new Vector3(0, 1, -1)).transform;
                     truck.SandFX = Child("SandFX", truck.gameObject, new Vector3(0, 0, -3));
                     truck.SandFX.SetActive(false);
-                    Child("TerrainModifier", truck.gameObject, new Vector3(0, 0, -3)).AddComponent<TerrainModifier>();
+                    Modifier = Child("TerrainModifier", truck.gameObject, new Vector3(0, 0, -3));
+                    Modifier.AddComponent<TerrainModifier>();
                     truck.DumpingStart.AddListener(() => Console.WriteLine("DumpingStart"));
                     truck.DumpingEnd.AddListener(() => Console.WriteLine("DumpingEnd"));
                 });
