@@ -116,13 +116,18 @@ namespace UnityEngine
                 }
             }
 
-            BoxCollider[] boxes = Host.Components<BoxCollider>().ToArray();
+            BoxCollider[] boxes = Host.Components<BoxCollider>();
+            N.Vector3[] min = new N.Vector3[boxes.Length], max = new N.Vector3[boxes.Length];
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                boxes[i].Bounds(out min[i], out max[i]);
+            }
             HashSet<(BoxCollider, BoxCollider)> now = new HashSet<(BoxCollider, BoxCollider)>();
             for (int i = 0; i < boxes.Length; i++)
             {
                 for (int j = i + 1; j < boxes.Length; j++)
                 {
-                    if ((boxes[i].isTrigger || boxes[j].isTrigger) && Overlap(boxes[i], boxes[j]))
+                    if ((boxes[i].isTrigger || boxes[j].isTrigger) && Overlap(min[i], max[i], min[j], max[j]))
                     {
                         now.Add((boxes[i], boxes[j]));
                     }
@@ -135,11 +140,8 @@ namespace UnityEngine
 
         internal static void Clear() { touching.Clear(); }
 
-        static bool Overlap(BoxCollider a, BoxCollider b)
+        static bool Overlap(N.Vector3 minA, N.Vector3 maxA, N.Vector3 minB, N.Vector3 maxB)
         {
-            N.Vector3 minA, maxA, minB, maxB;
-            a.Bounds(out minA, out maxA);
-            b.Bounds(out minB, out maxB);
             return minA.X < maxB.X && minB.X < maxA.X && minA.Y < maxB.Y && minB.Y < maxA.Y && minA.Z < maxB.Z && minB.Z < maxA.Z;
         }
 
