@@ -96,7 +96,7 @@ public class VehicleScene
         switch (vehicle)
         {
             case "crane":
-                Pickup = Build("Pickup", new Vector3(-1, 0.5f, 8), go =>
+                Pickup = Build("Pickup", new Vector3(2, 0.5f, 8), go =>
                 {
                     go.layer = GroundLayer;
                     go.AddComponent<BoxCollider>();
@@ -106,6 +106,7 @@ public class VehicleScene
                 }).GetComponent<CranePickupObject>();
                 Vehicle = BuildVehicle<CraneController>(crane =>
                 {
+                    crane.transform.position = new Vector3(2, 0, 0);
                     crane.CablesStartLocation = Child("CableStart", crane.gameObject, new Vector3(0, 8, 8)).transform;
                     crane.HookBone = Child("HookBone", crane.gameObject, Vector3.zero).transform;
                     crane.MaxcableLength = 12;

@@ -95,7 +95,7 @@ public class CraneController : VehicleAnimationController
         {
             GameObject soundObject = new GameObject(name);
             soundObject.transform.parent = this.transform;
-            soundObject.transform.position = Vector3.zero;
+            soundObject.transform.localPosition = Vector3.zero;
             audioSettings.AudioSource = soundObject.AddComponent<AudioSource>();
             // A spatialBlend of 1 makes the created source fully 3D.
             audioSettings.AudioSource.spatialBlend = 1;
@@ -274,7 +274,7 @@ public class CraneController : VehicleAnimationController
         // either end.
         PlayAudio(AudioSourceRope, HookExtent.PositiveInput.ToString(), HookExtent.NegativeInput.ToString(), hookLoc / maxCableCalc);
 
-        joint.connectedAnchor = new Vector3(1, hookLoc, 0);
+        joint.connectedAnchor = new Vector3(0, hookLoc, 0);
         // Recomputed every frame because the cable start moves with the arm animations.
         joint.anchor = transform.InverseTransformPoint(CablesStartLocation.position);
 

@@ -44,7 +44,7 @@ public class ForkliftController : VehicleAnimationController
 
             // Once part 2 is back near 0, input passes to part 1 again, which lets the lift lower
             // past the handover.
-            if (_part2.NormalizedTime < 0.01f)
+            if (_part2.NormalizedTime < 0.01f && _part1.NormalizedTime >= ONE)
             {
                 _vehicleAnimations.UpdateNormalizedTime(0, input, InputData.Looping);
             }

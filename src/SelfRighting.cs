@@ -117,8 +117,6 @@ public class SelfRighting : MonoBehaviour {
 			// Apply a force over the left side
 			position = transform.TransformPoint(offset * Vector3.up);
 			
-			body.AddForceAtPosition(force * Vector3.up, position);
-
 			// Figure out how much of a force to apply
 			float forceTowardsLeft;
 			forceTowardsLeft = force * ((360f - currentAngle.x - minAngle) / (maxForceAngle - minAngle));

@@ -40,6 +40,7 @@ public class CraneTests : SceneTest
         Assert.Equal(Mathf.Lerp(Crane.AudioSourceArmAnge.MinPitchDown, Crane.AudioSourceArmAnge.MaxPitchDown, 0.75f), arm.pitch);
         Assert.Equal(Mathf.Lerp(Crane.AudioSourceTurret.MinPitchUp, Crane.AudioSourceTurret.MaxPitchUp, 0.25f), turret.pitch);
         Assert.False(extent.isPlaying);
+        AssertNear(Crane.transform.position, arm.transform.position);
 
         Hold(TurretRight, 0);
         Hold(ExtendIn, 0);
@@ -59,7 +60,7 @@ public class CraneTests : SceneTest
         Vector3 start = Crane.CablesStartLocation.position;
         scene.Pickup.gameObject.SetActive(false);
         HoldFor(HookDown, 1, 10);
-        AssertNear(start - new Vector3(1, 0.8f, 0), scene.Hook.transform.position);
+        AssertNear(start - new Vector3(0, 0.8f, 0), scene.Hook.transform.position);
         HoldFor(HookDown, 1, 200);
         Assert.Equal(start.y - 8.5f, scene.Hook.transform.position.y, 4);
         Crane.MaxcableLength = 5;

@@ -98,6 +98,7 @@ public class VehicleTests : SceneTest
     [InlineData(0, 65, 0, 2.5f)]
     [InlineData(0, 295, 0, 2.5f)]
     [InlineData(65, 0, 0, 2.5f)]
+    [InlineData(295, 0, 0, 2.5f)]
     [InlineData(0, 180, 5, 0)]
     public void SelfRightingPushesATiltedVehicleBack(float pitch, float roll, float forceRight, float forceUp)
     {
