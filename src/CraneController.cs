@@ -231,8 +231,8 @@ public class CraneController : VehicleAnimationController
         // This has no rotation and uses the hook's scale. Through its inverse, the negated local y
         // of a hit point is the drop below the cable start in hook-scale units. A hit 10 units
         // below gives 10 at scale 1 and 5 at scale 2.
-        Matrix4x4 inverse = Matrix4x4.identity;
-        inverse.SetTRS(CablesStartLocation.position, Quaternion.identity, craneHook.transform.localScale);
+        Matrix4x4 cableStartMatrix = Matrix4x4.identity;
+        cableStartMatrix.SetTRS(CablesStartLocation.position, Quaternion.identity, craneHook.transform.localScale);
 
         RaycastHit hit;
         float maxLength = MaxcableLength;
@@ -243,7 +243,7 @@ public class CraneController : VehicleAnimationController
         // MaxcableLength.
         if (Physics.Raycast(CablesStartLocation.position, dir, out hit, MaxcableLength, CableMask.value))
         {
-            maxLength = -inverse.inverse.MultiplyPoint(hit.point).y;
+            maxLength = -cableStartMatrix.inverse.MultiplyPoint(hit.point).y;
             if (ShowDebug)
             {
                 Debug.DrawLine(CablesStartLocation.position, hit.point);
@@ -251,7 +251,7 @@ public class CraneController : VehicleAnimationController
         }
         else if (Physics.Raycast(CablesStartLocation.position, Vector3.down, out hit, MaxcableLength, CableMask.value))
         {
-            maxLength = -inverse.inverse.MultiplyPoint(hit.point).y;
+            maxLength = -cableStartMatrix.inverse.MultiplyPoint(hit.point).y;
             if (ShowDebug)
             {
                 Debug.DrawLine(CablesStartLocation.position, hit.point);
@@ -283,7 +283,7 @@ public class CraneController : VehicleAnimationController
         if (craneHook.Hooked)
         {
             // While hooked, the bone points away from the objective's hook location.
-            HookBone.rotation = Quaternion.LookRotation((HookBone.position - craneHook.currentObjective.HookLocation.position)) * Quaternion.Euler(HookBoneRotationOffset);
+            HookBone.rotation = Quaternion.LookRotation(HookBone.position - craneHook.currentObjective.HookLocation.position) * Quaternion.Euler(HookBoneRotationOffset);
         }
         else
         {
